@@ -1,0 +1,6 @@
+namespace TellaTor
+{
+    public interface ITransformerAction : IBaseCircuitAction
+    {
+    }
+}

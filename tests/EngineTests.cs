@@ -86,6 +86,7 @@ namespace TellaTor.Tests
             Assert.False(set.AddComponent("ResistorAction", resistor));
             Assert.True(set.InitType("ResistorAction"));
             Assert.True(set.AddComponent("ResistorAction", resistor));
+            set.BindAttrChangeFunction(resistor, changed);
 
             set.Set(resistor, "Resistance", 33L);
             Assert.Equal(33.0, set.Get(resistor, "Resistance"));
@@ -99,11 +100,9 @@ namespace TellaTor.Tests
                 Assert.Equal(ports, set.GetPortIDs(id).Length);
             }
 
-            set.BindAttrChangeFunction(resistor, changed);
-            set.Set(resistor, "Resistance", 34L);
             Lab.WaitFor(() => { Loom.Update(); return (long)lua.DoString("return #calls")[0] > 0; }, "the element set's callback");
             Assert.Equal(resistor, lua.DoString("return calls[1][2]")[0]);
-            Assert.Contains("\"Resistance\":34", (string)lua.DoString("return calls[1][3]")[0]);
+            Assert.Contains("\"Resistance\":33", (string)lua.DoString("return calls[1][3]")[0]);
         }
 
         [Fact]

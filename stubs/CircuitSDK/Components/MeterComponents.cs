@@ -45,6 +45,7 @@ namespace Nd.Lab.CircuitSDK.Components
         }
     }
 
+    /// <summary>No branch: Output = the capacitances of the capacitors across its two nodes / 10^Magnitude.</summary>
     public class CapMeterComponent : CircuitComponentBase
     {
         public CapMeterComponent() : base(2)
@@ -54,5 +55,19 @@ namespace Nd.Lab.CircuitSDK.Components
         public int Magnitude { get; set; }
         public double Output { get; private set; }
         public bool IsOverload { get; set; }
+
+        internal override void Commit(CircuitSolver solver, double step)
+        {
+            double capacitance = 0;
+            foreach (var component in solver.Components)
+            {
+                if (component is CapacitorComponent capacitor && (capacitor.Nodes[0] == Nodes[0] && capacitor.Nodes[1] == Nodes[1]
+                    || capacitor.Nodes[0] == Nodes[1] && capacitor.Nodes[1] == Nodes[0]))
+                {
+                    capacitance += capacitor.Capacitance;
+                }
+            }
+            Output = capacitance / Math.Pow(10, Magnitude);
+        }
     }
 }

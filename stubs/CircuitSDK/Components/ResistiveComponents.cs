@@ -1,4 +1,5 @@
 // Replacement for Nd.Lab.CircuitSDK (see README.md): the parts that are one resistive branch between ports 0 and 1.
+using System;
 using System.Collections.Generic;
 using Nd.Lab.CircuitSDK.Core;
 using Nd.Lab.CircuitSDK.Core.Devices;
@@ -48,6 +49,8 @@ namespace Nd.Lab.CircuitSDK.Components
 
     public class CurrentMeterComponent : ResistorComponent
     {
+        readonly RmsWindow window = new RmsWindow();
+
         public CurrentMeterComponent()
         {
             Resistance = 0.01;
@@ -61,15 +64,49 @@ namespace Nd.Lab.CircuitSDK.Components
 
         public bool AcMode { get; set; }
         public bool CorrectDirection => Current >= 0;
+
+        internal override void Commit(CircuitSolver solver, double step)
+        {
+            base.Commit(solver, step);
+            double rms = window.Add(Current, step, solver.ACFrequency(this));
+            if (AcMode) Current = rms;
+        }
     }
 
     public class VoltMeterComponent : ResistiveComponent
     {
+        readonly RmsWindow window = new RmsWindow();
+
         public double InternalResistance { get; set; } = 1e7;
         public bool AcMode { get; set; }
         public bool CorrectDirection => Voltage >= 0;
 
         protected override double BranchResistance => InternalResistance;
+
+        internal override void Commit(CircuitSolver solver, double step)
+        {
+            base.Commit(solver, step);
+            double rms = window.Add(Voltage, step, solver.ACFrequency(this));
+            if (AcMode) Voltage = rms;
+        }
+    }
+
+    /// <summary>The RMS of a meter's value over one period of the AC power in its part (0.02 s where there is none), renewed each period.</summary>
+    class RmsWindow
+    {
+        double squares, time, rms;
+
+        public double Add(double value, double step, double acFrequency)
+        {
+            squares += value * value * step;
+            time += step;
+            if (time >= (acFrequency > 0 ? 1 / acFrequency : 0.02) - step / 2)
+            {
+                rms = Math.Sqrt(squares / time);
+                squares = time = 0;
+            }
+            return rms;
+        }
     }
 
     public class TemperatureLampComponent : ResistiveComponent

@@ -40,7 +40,7 @@ namespace Nd.Lab.CircuitSDK.Components
         internal override void Commit(CircuitSolver solver, double step)
         {
             double current = -branch[0].Current;
-            double voltage = solver.Voltage(this, 0) - solver.Voltage(this, 1);
+            double voltage = solver.VoltageAcross(this);
             Output = Math.Abs(current) < 1e-12 ? double.PositiveInfinity : voltage / current / Math.Pow(10, Magnitude);
         }
     }

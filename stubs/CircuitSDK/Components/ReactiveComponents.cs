@@ -31,7 +31,7 @@ namespace Nd.Lab.CircuitSDK.Components
 
         internal override void Commit(CircuitSolver solver, double step)
         {
-            Voltage = solver.Voltage(this, 0) - solver.Voltage(this, 1);
+            Voltage = solver.VoltageAcross(this);
             Current = branch[0].Current * 1e6;
         }
     }
@@ -90,7 +90,7 @@ namespace Nd.Lab.CircuitSDK.Components
 
         internal override bool Settle(CircuitSolver solver)
         {
-            double voltage = solver.Voltage(this, 0) - solver.Voltage(this, 1);
+            double voltage = solver.VoltageAcross(this);
             int state = State == 1 ? (branch[0].Current < 0 ? 0 : 1) : (voltage > ForwardDrop ? 1 : 0);
             if (state == State) return false;
             State = state;
@@ -99,7 +99,7 @@ namespace Nd.Lab.CircuitSDK.Components
 
         internal override void Commit(CircuitSolver solver, double step)
         {
-            Voltage = solver.Voltage(this, 0) - solver.Voltage(this, 1);
+            Voltage = solver.VoltageAcross(this);
             Current = State == 1 ? branch[0].Current : 0;
         }
     }

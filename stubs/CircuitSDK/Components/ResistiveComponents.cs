@@ -34,7 +34,7 @@ namespace Nd.Lab.CircuitSDK.Components
 
         internal override void Commit(CircuitSolver solver, double step)
         {
-            Voltage = solver.Voltage(this, 0) - solver.Voltage(this, 1);
+            Voltage = solver.VoltageAcross(this);
             Current = branch[0].Current;
             IsAC = Precision == 1 && solver.ACFrequency(this) > 0;
         }

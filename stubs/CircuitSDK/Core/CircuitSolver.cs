@@ -86,6 +86,12 @@ namespace Nd.Lab.CircuitSDK.Core
             return voltages[component.Nodes[port]];
         }
 
+        /// <summary>The voltage from a component's port 0 to its port 1.</summary>
+        internal double VoltageAcross(CircuitComponentBase component)
+        {
+            return Voltage(component, 0) - Voltage(component, 1);
+        }
+
         /// <summary>The frequency of an AC power in the part of the component's port 0, 0 where there is none.</summary>
         internal double ACFrequency(CircuitComponentBase component)
         {

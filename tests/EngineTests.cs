@@ -74,6 +74,22 @@ namespace TellaTor.Tests
             Loom.Update();
             Assert.True((bool)lua.DoString("return calls[1][1] == agent")[0]);
             Assert.Equal(json.ToArray()[0], lua.DoString("return calls[1][2]")[0]);
+
+            // a rebound action passes on the changes of its new component alone, each once
+            var former = lab.Add<AgentComponent_ResistorAction>(Resistor);
+            var rebound = new AgentComponent_ResistorAction();
+            Assert.True(rebound.BindComponent(former.ID));
+            var id = lab.Create(Resistor);
+            Assert.True(rebound.BindComponent(id) && rebound.BindComponent(id));
+            var formerJson = new ConcurrentQueue<string>();
+            var reboundJson = new ConcurrentQueue<string>();
+            former.RegisterDataChangeCallback(formerJson.Enqueue);
+            rebound.RegisterDataChangeCallback(reboundJson.Enqueue);
+            rebound.Resistance = 30;
+            former.Resistance = 20;
+            Lab.WaitFor(() => formerJson.Count == 1 && reboundJson.Count > 0, "the changes of both resistors");
+            Assert.False(Lab.Poll(() => reboundJson.Count > 1, TimeSpan.FromSeconds(0.5)), "a second change on the rebound action");
+            Assert.Equal("{\"Resistance\":30}", reboundJson.ToArray()[0]);
         }
 
         [Fact]
@@ -87,6 +103,12 @@ namespace TellaTor.Tests
             Assert.True(set.InitType("ResistorAction"));
             Assert.True(set.AddComponent("ResistorAction", resistor));
             set.BindAttrChangeFunction(resistor, changed);
+
+            // an unknown id, or one of another type, is not kept
+            var power = lab.Create(Power);
+            Assert.False(set.AddComponent("ResistorAction", "Resistor_0"));
+            Assert.False(set.AddComponent("ResistorAction", power));
+            Assert.Null(set.Get(power, "Resistance"));
 
             set.Set(resistor, "Resistance", 33L);
             Assert.Equal(33.0, set.Get(resistor, "Resistance"));

@@ -13,6 +13,7 @@ namespace TellaTor
     {
         protected CircuitManager circuit = CircuitManager.singleton;
         protected CircuitComponentBase component = null;
+        CircuitComponentBase eventComponent = null;
 
         public abstract bool BindComponent(string componentId);
         public virtual string ID
@@ -27,6 +28,11 @@ namespace TellaTor
 
         protected void BindEngineUpdateEvent()
         {
+            if (eventComponent != null)
+            {
+                eventComponent.DataChangedEvent -= Component_DataChangedEvent;
+            }
+            eventComponent = component;
             if(component!= null)
             {
                 component.DataChangedEvent += Component_DataChangedEvent;

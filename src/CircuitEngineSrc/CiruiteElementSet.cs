@@ -159,7 +159,7 @@ namespace TellaTor
                 return true;
             }
             var component = new T();
-            component.BindComponent(componentId);
+            if (!component.BindComponent(componentId)) return false;
             set.Add(componentId, component);
             return true;
         }

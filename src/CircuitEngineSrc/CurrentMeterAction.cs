@@ -14,7 +14,7 @@ namespace TellaTor
         /// 电流
         /// </summary>
         [KVCAttribute("Current", KVCAttribute.KVCType.Read)]
-        public double Current => current_meter != null ? ((ResistorComponent)current_meter).Current : 0;
+        public double Current => current_meter != null ? current_meter.Current : 0;
 
         /// <summary>
         /// 内阻
@@ -57,13 +57,13 @@ namespace TellaTor
         [KVCAttribute("IsOverload", KVCAttribute.KVCType.Read | KVCAttribute.KVCType.Write)]
         public bool IsOverload
         {
-            get => current_meter != null && ((ResistorComponent)current_meter).IsOverload;
+            get => current_meter != null && current_meter.IsOverload;
             set
             {
                 if (current_meter != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> CurrentMeterAction {0} IsOverload = {1}", ID, value);
-                    ((ResistorComponent)current_meter).IsOverload = value;
+                    current_meter.IsOverload = value;
                 }
             }
         }
@@ -74,13 +74,13 @@ namespace TellaTor
         [KVCAttribute("Precision", KVCAttribute.KVCType.Read | KVCAttribute.KVCType.Write)]
         public int Precision
         {
-            get => current_meter != null ? ((ResistorComponent)current_meter).Precision : 0;
+            get => current_meter != null ? current_meter.Precision : 0;
             set
             {
                 if (current_meter != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> CurrentMeterAction {0} Precision = {1}", ID, value);
-                    ((ResistorComponent)current_meter).Precision = value;
+                    current_meter.Precision = value;
                 }
             }
         }
@@ -89,7 +89,7 @@ namespace TellaTor
         /// 交流
         /// </summary>
         [KVCAttribute("IsAC", KVCAttribute.KVCType.Read)]
-        public bool IsAC => current_meter != null && ((ResistorComponent)current_meter).IsAC;
+        public bool IsAC => current_meter != null && current_meter.IsAC;
 
         [KVCAttribute("CorrectDirection", KVCAttribute.KVCType.Read)]
         public bool CorrectDirection => current_meter != null && current_meter.CorrectDirection;

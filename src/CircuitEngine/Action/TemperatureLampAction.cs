@@ -11,21 +11,21 @@ namespace TellaTor
     [Autofac.Register(Singleton = false)]
     class TemperatureLampAction : BaseCircuitAction, ITemperatureLamp
     {
-        TemperatureLampComponent resistor;
+        TemperatureLampComponent lamp;
         [KVC("RatedPower",KVCAttribute.KVCType.Double)]
         public double RatedPower {
             get
             {
-                if (resistor != null)
-                    return resistor.RatedPower;
+                if (lamp != null)
+                    return lamp.RatedPower;
                 return 0;
             }
             set
             {
-                if (resistor != null)
+                if (lamp != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> TemperatureLampAction {0} RatedPower = {1}", ID, value);
-                    resistor.RatedPower = value;
+                    lamp.RatedPower = value;
                 }
             }
         }
@@ -34,16 +34,16 @@ namespace TellaTor
             
             get
             {
-                if (resistor != null)
-                    return resistor.RatedVoltage;
+                if (lamp != null)
+                    return lamp.RatedVoltage;
                 return 0;
             }
             set
             {
-                if (resistor != null)
+                if (lamp != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> TemperatureLampAction {0} RatedVoltage = {1}", ID, value);
-                    resistor.RatedVoltage = value;
+                    lamp.RatedVoltage = value;
                 }
             }
         }
@@ -52,8 +52,8 @@ namespace TellaTor
         {
             get
             {
-                if (resistor != null)
-                    return resistor.Current;
+                if (lamp != null)
+                    return lamp.Current;
                 return 0;
             }
         }
@@ -62,8 +62,8 @@ namespace TellaTor
         {
             get
             {
-                if (resistor != null)
-                    return resistor.Voltage;
+                if (lamp != null)
+                    return lamp.Voltage;
                 return 0;
             }
         }
@@ -71,8 +71,8 @@ namespace TellaTor
         public bool IsAC {
             get
             {
-                if (resistor != null)
-                    return resistor.IsAC;
+                if (lamp != null)
+                    return lamp.IsAC;
                 return false;
             }
         }
@@ -80,16 +80,16 @@ namespace TellaTor
         public bool IsOverload {
             get
             {
-                if (resistor != null)
-                    return resistor.IsOverload;
+                if (lamp != null)
+                    return lamp.IsOverload;
                 return false;
             }
             set
             {
-                if (resistor != null)
+                if (lamp != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> TemperatureLampAction {0} IsOverload = {1}",  ID, value);
-                    resistor.IsOverload = value;
+                    lamp.IsOverload = value;
                 }
             }
         }
@@ -99,16 +99,16 @@ namespace TellaTor
         {
             get
             {
-                if (resistor != null)
-                    return resistor.Precision;
+                if (lamp != null)
+                    return lamp.Precision;
                 return 0;
             }
             set
             {
-                if (resistor != null)
+                if (lamp != null)
                 {
                     ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>> TemperatureLampAction {0} Precision = {1}", ID, value);
-                    resistor.Precision = value;
+                    lamp.Precision = value;
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace TellaTor
             if (component != null)
             {
                 this.component = component;
-                resistor = component;
+                lamp = component;
                 BindEngineUpdateEvent();
                 return true;
             }

@@ -46,8 +46,8 @@ namespace TellaTor
         /// </summary>
         public bool DestroyCircuitComponent(string compId)
         {
-            bool flag = circuit.DestroyComponent(compId);
-            if (flag)
+            bool destroyed = circuit.DestroyComponent(compId);
+            if (destroyed)
             {
                 ColoredLogger.LogDebug(Color.yellow, "CircuitEngine ===>>>  DestroyComponent ID = {0} Success", compId);
             }
@@ -55,7 +55,7 @@ namespace TellaTor
             {
                 ColoredLogger.LogError(Color.yellow, "CircuitEngine ===>>>  DestroyComponent ID = {0} Failed", compId);
             }
-            return flag;
+            return destroyed;
         }
 
         public void AddLink(string linkID1, string linkPortID1, string linkID2, string linkPortID2)

@@ -38,17 +38,16 @@ namespace TellaTor
         /// </summary>
         bool InitType(string elementType, Type type)
         {
-            bool flag = true;
+            bool notInitialized = true;
             if (_work.ContainsKey(elementType) && _work[elementType] != null)
             {
-                flag = false;
+                notInitialized = false;
             }
-            if (flag)
+            if (notInitialized)
             {
                 if (baseType.IsAssignableFrom(type))
                 {
-                    object obj = Activator.CreateInstance(typeof(TCiruiteElementSet<>).MakeGenericType(type));
-                    ICiruiteElementSetWorker work = obj as ICiruiteElementSetWorker;
+                    ICiruiteElementSetWorker work = Activator.CreateInstance(typeof(TCiruiteElementSet<>).MakeGenericType(type)) as ICiruiteElementSetWorker;
                     _work[elementType] = work;
                     return work != null;
                 }
